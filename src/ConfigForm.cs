@@ -68,7 +68,7 @@ namespace VncGuiApp
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(VncGuiApp.ConfigForm));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ConfigForm));
 			this.ConfigTabControl = new System.Windows.Forms.TabControl();
 			this.accountsPage = new System.Windows.Forms.TabPage();
 			this.label1 = new System.Windows.Forms.Label();

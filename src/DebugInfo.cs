@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using static VncGuiApp.VncGuiApp;
 
 namespace VncGuiApp {
   /// <summary>
@@ -83,18 +84,18 @@ namespace VncGuiApp {
         sw.Write("\r\n Serial: " + vncStatus.vnStatus.vpathStatus.serial.ToString());
         sw.Write("\r\n Keepalive: " + vncStatus.vnStatus.vpathStatus.keep_alive.ToString());
         sw.Write("\r\n Reserve1: " + vncStatus.vnStatus.vpathStatus.reserve1.ToString());
-        sw.Write("\r\n Reserve2: " + vncStatus.vnStatus.vpathStatus.ToString());
-        sw.Write("\r\n Reserve3: " + vncStatus.vnStatus.vpathStatus.ToString());
+        sw.Write("\r\n Reserve2: " + vncStatus.vnStatus.vpathStatus.reserve2.ToString());
+        sw.Write("\r\n Reserve3: " + vncStatus.vnStatus.vpathStatus.reserve3.ToString());
         sw.Write("\r\n Tx Giga Bytes: " + vncStatus.vnStatus.vpathStatus.tx_traffic.giga_bytes.ToString());
         sw.Write("\r\n Tx Bytes: " + vncStatus.vnStatus.vpathStatus.tx_traffic.bytes.ToString());
         sw.Write("\r\n Tx Giga Packets: " + vncStatus.vnStatus.vpathStatus.tx_traffic.giga_packets.ToString());
-        sw.Write("\r\n Tx Bytes: " + vncStatus.vnStatus.vpathStatus.tx_traffic.packets.ToString());
+        sw.Write("\r\n Tx Packets: " + vncStatus.vnStatus.vpathStatus.tx_traffic.packets.ToString());
         sw.Write("\r\n Tx Errors: " + vncStatus.vnStatus.vpathStatus.tx_traffic.errors.ToString());
         sw.Write("\r\n Tx Drops: " + vncStatus.vnStatus.vpathStatus.tx_traffic.dropped.ToString());
         sw.Write("\r\n Rx Giga Bytes: " + vncStatus.vnStatus.vpathStatus.rx_traffic.giga_bytes.ToString());
         sw.Write("\r\n Rx Bytes: " + vncStatus.vnStatus.vpathStatus.rx_traffic.bytes.ToString());
         sw.Write("\r\n Rx Giga Packets: " + vncStatus.vnStatus.vpathStatus.rx_traffic.giga_packets.ToString());
-        sw.Write("\r\n Rx Bytes: " + vncStatus.vnStatus.vpathStatus.rx_traffic.packets.ToString());
+        sw.Write("\r\n Rx Packets: " + vncStatus.vnStatus.vpathStatus.rx_traffic.packets.ToString());
         sw.Write("\r\n Rx Errors: " + vncStatus.vnStatus.vpathStatus.rx_traffic.errors.ToString());
         sw.Write("\r\n Rx Drops: " + vncStatus.vnStatus.vpathStatus.rx_traffic.dropped.ToString());
 

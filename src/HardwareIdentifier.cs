@@ -167,8 +167,8 @@ namespace VncGuiApp
             {
                 MessageBox.Show(
                     window,
-                    VncGuiApp.VncView.CouldNotGetHardwareIdentifier + string.Format(" ({0})", GetErrorCode()),
-                    VncGuiApp.VncView.Error,
+                    VncView.CouldNotGetHardwareIdentifier + string.Format(" ({0})", GetErrorCode()),
+                    VncView.Error,
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Error);
             }

@@ -64,7 +64,7 @@ namespace VncGuiApp
 		/// </summary>
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(VncGuiApp.Identify2Form));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Identify2Form));
 			this.label1 = new System.Windows.Forms.Label();
 			this.passwordText = new System.Windows.Forms.TextBox();
 			this.joinButton = new System.Windows.Forms.Button();

@@ -506,6 +506,7 @@ namespace VncGuiApp
                 // and the form closes, which FormClosing permits in QUIT.
                 ShowErrorMessage(myApp.vncStatus.vncLastError);
                 Close();
+                return;
             }
 
             // ⑤	画面更新タイマーを起動する。

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Threading;
 using VncGuiApp.Properties;
-using VirtualNetwork;
+using static VncGuiApp.VirtualNetwork;
 using System.Reflection;
 
 namespace VncGuiApp

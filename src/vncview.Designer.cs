@@ -178,5 +178,75 @@ namespace VncGuiApp {
                 return ResourceManager.GetString("StatusVNSConnecting", resourceCulture);
             }
         }
+        internal static string AboutCaption {
+            get {
+                return ResourceManager.GetString("AboutCaption", resourceCulture);
+            }
+        }
+        internal static string AccountEditCaption {
+            get {
+                return ResourceManager.GetString("AccountEditCaption", resourceCulture);
+            }
+        }
+        internal static string AccountIDLabel {
+            get {
+                return ResourceManager.GetString("AccountIDLabel", resourceCulture);
+            }
+        }
+        internal static string AccountNameLabel {
+            get {
+                return ResourceManager.GetString("AccountNameLabel", resourceCulture);
+            }
+        }
+        internal static string Cancel {
+            get {
+                return ResourceManager.GetString("Cancel", resourceCulture);
+            }
+        }
+        internal static string Close {
+            get {
+                return ResourceManager.GetString("Close", resourceCulture);
+            }
+        }
+        internal static string DefaultAccountCheck {
+            get {
+                return ResourceManager.GetString("DefaultAccountCheck", resourceCulture);
+            }
+        }
+        internal static string DiagCaption {
+            get {
+                return ResourceManager.GetString("DiagCaption", resourceCulture);
+            }
+        }
+        internal static string DiagVirtualAdapterFound {
+            get {
+                return ResourceManager.GetString("DiagVirtualAdapterFound", resourceCulture);
+            }
+        }
+        internal static string DiagVirtualAdapterMissing {
+            get {
+                return ResourceManager.GetString("DiagVirtualAdapterMissing", resourceCulture);
+            }
+        }
+        internal static string OK {
+            get {
+                return ResourceManager.GetString("OK", resourceCulture);
+            }
+        }
+        internal static string UpdateAvailable {
+            get {
+                return ResourceManager.GetString("UpdateAvailable", resourceCulture);
+            }
+        }
+        internal static string UpdateChecking {
+            get {
+                return ResourceManager.GetString("UpdateChecking", resourceCulture);
+            }
+        }
+        internal static string VersionText {
+            get {
+                return ResourceManager.GetString("VersionText", resourceCulture);
+            }
+        }
     }
 }
