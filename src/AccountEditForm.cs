@@ -209,7 +209,7 @@ namespace VncGuiApp
 			this.MinimizeBox = false;
 			this.Name = "AccountEditForm";
 			this.ShowInTaskbar = false;
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = VncView.AccountEditCaption;
 			this.ResumeLayout(false);
 			this.PerformLayout();
