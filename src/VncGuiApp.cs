@@ -174,17 +174,6 @@ namespace VncGuiApp
             vncStatus.vnStatus = virtualNetwork.vnStatus;
             vncStatus.appStatus = VncStatus.AppStatus.STARTING;
 
-            try
-            {
-                vncConfig = new VncConfig(virtualNetwork.vnConfig);
-                vncConfig.ReadVncConfig();
-            }
-            catch (Exception)
-            {
-                Fail(VncErrorCode.E_LOAD_CONFIG);
-                return;
-            }
-
             for (int i = 0; i < libraryEntries.Length; i++)
             {
                 try
@@ -196,6 +185,17 @@ namespace VncGuiApp
                     Fail(libraryErrors[i]);
                     return;
                 }
+            }
+
+            try
+            {
+                vncConfig = new VncConfig(virtualNetwork.vnConfig);
+                vncConfig.ReadVncConfig();
+            }
+            catch (Exception)
+            {
+                Fail(VncErrorCode.E_LOAD_CONFIG);
+                return;
             }
 
             virtualNetwork.init();
