@@ -1194,6 +1194,11 @@ namespace VncGuiApp
 
         private void Main2_Shown(object sender, EventArgs e)
         {
+            // Mono raises Shown even for a window closed in Load, as a failed start closes it.
+            if (myApp.vncStatus.appStatus == VncStatus.AppStatus.QUIT)
+            {
+                return;
+            }
             // The update check runs before the first-settings prompt, so at startup the update
             // dialog is modal first.
             CheckUpdate(false);
