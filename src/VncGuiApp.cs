@@ -250,12 +250,13 @@ namespace VncGuiApp
 
             virtualNetwork.VnGetStatus();
             VirtualNetwork.VnStatus vnStatus = vncStatus.vnStatus;
+            bool tunnelError = vnStatus.libraryStatus == VirtualNetwork.CONNECT_STATUS.ERROR ||
+                vnStatus.libraryStatus == VirtualNetwork.CONNECT_STATUS.DISCONNECT_ERROR;
 
             switch (appStatus)
             {
                 case VncStatus.AppStatus.CONNECTING:
-                    if (vnStatus.errCode != 0 || vnStatus.libraryStatus == VirtualNetwork.CONNECT_STATUS.ERROR ||
-                        vnStatus.libraryStatus == VirtualNetwork.CONNECT_STATUS.DISCONNECT_ERROR)
+                    if (vnStatus.errCode != 0 || tunnelError)
                     {
                         TunnelFailed();
                     }
@@ -265,8 +266,7 @@ namespace VncGuiApp
                     }
                     break;
                 case VncStatus.AppStatus.CONNECTED:
-                    if (vnStatus.libraryStatus == VirtualNetwork.CONNECT_STATUS.ERROR ||
-                        vnStatus.libraryStatus == VirtualNetwork.CONNECT_STATUS.DISCONNECT_ERROR)
+                    if (tunnelError)
                     {
                         TunnelFailed();
                     }
