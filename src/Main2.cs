@@ -503,8 +503,10 @@ namespace VncGuiApp
             if (myApp.vncStatus.appStatus == VncStatus.AppStatus.QUIT)
             {
                 // A QUIT status already present at load means startup failed. The error is shown
-                // and the form closes, which FormClosing permits in QUIT.
+                // and the form closes, which FormClosing permits in QUIT. The tray icon is hidden
+                // first: a form closed in Load is never disposed, so its icon would stay up.
                 ShowErrorMessage(myApp.vncStatus.vncLastError);
+                MainNotifyIcon.Visible = false;
                 Close();
                 return;
             }
