@@ -376,6 +376,12 @@ namespace VncGuiApp
 		{
 			// ログレベル取得
 			myConfig.vnConfig.logLevel = (VirtualNetwork.LOG_LEVEL)(saveLogCheck.Checked ? 2 : 0);
+			// The fields are read back before the check. Text that is not a number reads as 0, so
+			// the check rejects it.
+			myConfig.vnConfig.vngDefaultHost = new System.Text.StringBuilder(VNGHostTextBox.Text);
+			int.TryParse(VNGPortTextBox.Text, out myConfig.vnConfig.vngDefaultPort);
+			myConfig.appConfig.autoReConnect = AutoReconnectCheckBox.Checked;
+			int.TryParse(LogPeriodTextBox.Text, out myConfig.vnConfig.logPeriod);
 
 			// パラメータチェック
 			int result = VncConfigCheck();
@@ -387,7 +393,12 @@ namespace VncGuiApp
 				return;
 			}
 
-			// The list is rebuilt from the rows in display order. Subitem 1 holds the ID.
+			// The list is rebuilt from the rows in display order. Subitem 1 holds the ID. A config
+			// loaded with no list gets a new one.
+			if (myConfig.accounts == null)
+			{
+				myConfig.accounts = new List<VncConfig.AccountInfo>();
+			}
 			myConfig.accounts.Clear();
 			foreach (ListViewItem item in accountList.Items)
 			{

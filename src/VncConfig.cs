@@ -84,9 +84,9 @@ namespace VncGuiApp
       vnConfig.vngDefaultHost = new StringBuilder(Settings.Default.VNGHost);
       vnConfig.vngDefaultPort = Settings.Default.VNGPort;
       vnConfig.vnsSipUri = new StringBuilder(Settings.Default.VnsSipUri);
-      // The certificate path is made relative to the current working directory, not the
-      // executable's folder.
-      vnConfig.caCertFilePath = new StringBuilder(Directory.GetCurrentDirectory() + @"\" + Settings.Default.CaCertFilePath);
+      // The certificate path is made relative to the executable's folder, whatever the current
+      // working directory.
+      vnConfig.caCertFilePath = new StringBuilder(Application.StartupPath + @"\" + Settings.Default.CaCertFilePath);
       vnConfig.packetDump = Settings.Default.PacketDump;
       vnConfig.tap_driver = new StringBuilder(Settings.Default.VNICDevice);
       vnConfig.appVersion = new StringBuilder(Resources.AppVersion);

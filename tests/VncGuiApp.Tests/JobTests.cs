@@ -62,12 +62,14 @@ namespace VncGuiApp.Tests
                 new VncConfig.AccountInfo("Home", "bob@portal.example", false),
             };
             config.vnConfig.logLevel = VirtualNetwork.LOG_LEVEL.NONE;
+            config.vnConfig.logPeriod = 7;
             config.appConfig.useHardwareId = false;
 
             using (var form = new ConfigForm(config))
             {
                 form.Show();
                 TestSupport.Find<CheckBox>(form, "saveLogCheck").Checked = true;
+                TestSupport.Find<TextBox>(form, "LogPeriodTextBox").Text = "30";
                 TestSupport.Find<ListView>(form, "accountList").Items.RemoveAt(1);
                 TestSupport.Find<Button>(form, "OKButton").PerformClick();
                 Assert.True(form.ok);
@@ -83,13 +85,29 @@ namespace VncGuiApp.Tests
             read.ReadVncConfig();
             Assert.Equal(config.accounts, read.accounts);
             Assert.Equal(VirtualNetwork.LOG_LEVEL.INFO, read.vnConfig.logLevel);
+            Assert.Equal(30, read.vnConfig.logPeriod);
             Assert.True(read.appConfig.useHardwareId);
+
+            // A config with no account list yet takes the rows as a new list.
+            read.accounts = null;
+            using (var form = new ConfigForm(read))
+            {
+                form.Show();
+                TestSupport.Find<Button>(form, "OKButton").PerformClick();
+                Assert.True(form.ok);
+            }
+            Assert.Empty(read.accounts);
         }
 
         [Fact]
         public void ConnectShowsTheTunnelThenDisconnectAndExitTakeItDown()
         {
+            // The certificate is looked for beside the program, wherever it was started from.
+            string folder = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Path.GetTempPath();
             VncGuiApp app = TestSupport.Connect("password123");
+            Environment.CurrentDirectory = folder;
+            Assert.Equal(Application.StartupPath + @"\cacert.pem", app.vncConfig.vnConfig.caCertFilePath.ToString());
             Assert.Equal(VncStatus.AppStatus.CONNECTING, app.vncStatus.appStatus);
             TestSupport.PollUntil(app, VncStatus.AppStatus.CONNECTED);
             Assert.Equal("127.0.0.1", app.vncStatus.vnStatus.vnIPAddress);
