@@ -535,6 +535,7 @@ namespace VncGuiApp
 						}
 					}
                 }
+				dialog.Dispose();
             }
 			updateButtonStates();
 		}

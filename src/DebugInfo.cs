@@ -20,6 +20,8 @@ namespace VncGuiApp {
     /// </summary>
     public int SaveDebugInfo(string file_name, VncStatus vncStatus, VncConfig vncConfig, VirtualNetwork.VnParam vnParam)
     {
+      // A failure left by an earlier call is cleared, so each save runs the commands again.
+      this.err = VncErrorCode.NO_ERROR;
       // Both commands run before the file is opened, so a command failure returns without creating
       // or truncating the target file.
       string ipconfig = this.GetIPConfig();
@@ -31,10 +33,11 @@ namespace VncGuiApp {
         return (int)this.err;
       }
 
+      StreamWriter sw = null;
       try {
         // FileMode.Create replaces any existing file of that name, so each save holds only the
         // current snapshot.
-        StreamWriter sw = new StreamWriter(new FileStream(file_name, System.IO.FileMode.Create));
+        sw = new StreamWriter(new FileStream(file_name, System.IO.FileMode.Create));
 
         sw.Write("<<<" + Properties.Resources.AppName + "(" + vncConfig.vnConfig.appVersion + ") >>>\r\n");
         sw.Write("== DateTime: ");
@@ -115,8 +118,14 @@ namespace VncGuiApp {
         // details are not kept.
         return (int)VncErrorCode.E_SAVE_DEBUGINFO;
       }
+      finally {
+        // The file is closed even when a write throws.
+        if (sw != null) {
+          sw.Dispose();
+        }
+      }
 
-      // err is cleared here only after the file has been written.
+      // err is clear here once the file has been written.
       this.err = VncErrorCode.NO_ERROR;
       return (int)VncErrorCode.NO_ERROR;
     }

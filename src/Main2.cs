@@ -608,6 +608,7 @@ namespace VncGuiApp
                     else
                     {
                         hwId.ShowErrorMessage(this);
+                        form.Dispose();
                         return;
                     }
                 }
@@ -632,6 +633,7 @@ namespace VncGuiApp
                 {
                     MessageBox.Show(VncErrorMessage.E_NO_VNMG,
                         VncView.Error, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    form.Dispose();
                     return;
                 }
 
@@ -748,7 +750,7 @@ namespace VncGuiApp
             saveFileDialog.AddExtension = true;
             // The default name is today's date in yyyyMMdd form followed by "_log.txt".
             saveFileDialog.FileName = DateTime.Now.ToString("yyyyMMdd") + "_log.txt";
-            saveFileDialog.Filter = "TXT(*.txt)|any file(*.*)";
+            saveFileDialog.Filter = "TXT(*.txt)|*.txt|any file(*.*)|*.*";
             saveFileDialog.FilterIndex = 1;
 
             if (saveFileDialog.ShowDialog() == DialogResult.OK)

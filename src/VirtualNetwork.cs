@@ -377,6 +377,8 @@ namespace VncGuiApp
             {
                 return -1;
             }
+            // Set before the thread starts, so a second call made meanwhile finds it.
+            disconnectThreadFlag = 1;
 
             Thread th = new Thread(new ThreadStart(DisconnectThread));
             th.Start();
@@ -590,8 +592,8 @@ namespace VncGuiApp
 
         private void DisconnectThread()
         {
-            // Nonzero while this thread runs. VnClose then returns -1 instead of starting a second
-            // close. The flag is static, so it is shared by all instances.
+            // Nonzero from VnClose until this thread ends. VnClose then returns -1 instead of
+            // starting a second close. The flag is static, so it is shared by all instances.
             disconnectThreadFlag = 1;
 
             // When vpath_status is 8, stop and close are both skipped. Close runs only after Stop

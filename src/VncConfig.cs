@@ -126,50 +126,55 @@ namespace VncGuiApp
       // All settings are assigned and saved while holding the mutex, so two writers cannot
       // interleave fields.
       configMutex.WaitOne();
-
-      // User
-      Settings.Default.UserID = vnConfig.userID.ToString();
-      Settings.Default.Domain = vnConfig.domain.ToString();
-      Settings.Default.VNGHost = vnConfig.vngDefaultHost.ToString();
-      Settings.Default.VNGPort = vnConfig.vngDefaultPort;
-      Settings.Default.VnsSipUri = vnConfig.vnsSipUri.ToString();
-      Settings.Default.PacketDump = vnConfig.packetDump;
-      Settings.Default.VNICDevice = vnConfig.tap_driver.ToString();
-
-      // Application
-      Settings.Default.AutoConnect = appConfig.autoConnect;
-      Settings.Default.AutoReConnect = appConfig.autoReConnect;
-      Settings.Default.PasswordChangeUrl = appConfig.passwordChangeUrl;
-      Settings.Default.LatestVncUrl = appConfig.latestVersionUrl;
-      Settings.Default.ReConnectInterval = appConfig.reConnectInterval;
-      Settings.Default.ReConnectTimes = appConfig.reConnectTimes;
-      Settings.Default.UseHardwareId = appConfig.useHardwareId;
-
-      // Log
-      Settings.Default.LogPeriod = vnConfig.logPeriod;
-      Settings.Default.LogLevel = vnConfig.logLevel.ToString();
-
-      // Accounts
-      if (accounts != null)
+      try
       {
-        System.Collections.Specialized.StringCollection savedAccount = new System.Collections.Specialized.StringCollection();
-        foreach (AccountInfo tmp in accounts)
+        // User
+        Settings.Default.UserID = vnConfig.userID.ToString();
+        Settings.Default.Domain = vnConfig.domain.ToString();
+        Settings.Default.VNGHost = vnConfig.vngDefaultHost.ToString();
+        Settings.Default.VNGPort = vnConfig.vngDefaultPort;
+        Settings.Default.VnsSipUri = vnConfig.vnsSipUri.ToString();
+        Settings.Default.PacketDump = vnConfig.packetDump;
+        Settings.Default.VNICDevice = vnConfig.tap_driver.ToString();
+
+        // Application
+        Settings.Default.AutoConnect = appConfig.autoConnect;
+        Settings.Default.AutoReConnect = appConfig.autoReConnect;
+        Settings.Default.PasswordChangeUrl = appConfig.passwordChangeUrl;
+        Settings.Default.LatestVncUrl = appConfig.latestVersionUrl;
+        Settings.Default.ReConnectInterval = appConfig.reConnectInterval;
+        Settings.Default.ReConnectTimes = appConfig.reConnectTimes;
+        Settings.Default.UseHardwareId = appConfig.useHardwareId;
+
+        // Log
+        Settings.Default.LogPeriod = vnConfig.logPeriod;
+        Settings.Default.LogLevel = vnConfig.logLevel.ToString();
+
+        // Accounts
+        if (accounts != null)
         {
-          // A tab inside a name or id would shift the fields when the line is read back.
-          string line = tmp.name + "\t" + tmp.id + "\t" + tmp.isDefault.ToString();
-          savedAccount.Add(line);
+          System.Collections.Specialized.StringCollection savedAccount = new System.Collections.Specialized.StringCollection();
+          foreach (AccountInfo tmp in accounts)
+          {
+            // A tab inside a name or id would shift the fields when the line is read back.
+            string line = tmp.name + "\t" + tmp.id + "\t" + tmp.isDefault.ToString();
+            savedAccount.Add(line);
+          }
+          Settings.Default.Accounts = savedAccount;
         }
-        Settings.Default.Accounts = savedAccount;
+        else
+        {
+          // A null list clears saved accounts; reading then yields an empty list.
+          Settings.Default.Accounts = null;
+        }
+
+        Settings.Default.Save();
       }
-      else
+      finally
       {
-        // A null list clears saved accounts; reading then yields an empty list.
-        Settings.Default.Accounts = null;
+        // Released even when a write throws, so a later write does not wait on it.
+        configMutex.ReleaseMutex();
       }
-
-      Settings.Default.Save();
-
-      configMutex.ReleaseMutex();
       return 0;
     }
   }
