@@ -375,7 +375,7 @@ namespace VncGuiApp
 		private void OKButton_Click(object sender, EventArgs e)
 		{
 			// ログレベル取得
-			myConfig.vnConfig.logLevel = (VirtualNetwork.LOG_LEVEL)(saveLogCheck.Checked ? 2 : 0);
+			myConfig.vnConfig.logLevel = saveLogCheck.Checked ? VirtualNetwork.LOG_LEVEL.INFO : VirtualNetwork.LOG_LEVEL.NONE;
 			// The fields are read back before the check. Text that is not a number reads as 0, so
 			// the check rejects it.
 			myConfig.vnConfig.vngDefaultHost = new System.Text.StringBuilder(VNGHostTextBox.Text);
@@ -429,15 +429,15 @@ namespace VncGuiApp
 			// 1～65535の範囲内かチェック
 			if (myConfig.vnConfig.vngDefaultPort < 1 || 65535 < myConfig.vnConfig.vngDefaultPort)
 			{
-				// 214 means the port is outside 1 to 65535, 215 means the log period is below 1,
-				// and 0 means both pass.
-				return 214;
+				// E_VNG_PORT_FORM (214) means the port is outside 1 to 65535, E_LOG_DAYS_FORM (215)
+				// means the log period is below 1, and 0 means both pass.
+				return (int)VncGuiApp.VncErrorCode.E_VNG_PORT_FORM;
 			}
 
 			// 1以上のValueかチェック
 			if (myConfig.vnConfig.logPeriod < 1)
 			{
-				return 215;
+				return (int)VncGuiApp.VncErrorCode.E_LOG_DAYS_FORM;
 			}
 
 			return 0;

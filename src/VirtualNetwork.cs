@@ -221,7 +221,7 @@ namespace VncGuiApp
             public UInt32 reserve3;
             public VnTraffic rx_traffic;
             public VnTraffic tx_traffic;
-            private fixed UInt32 thread_status[8];
+            private fixed UInt32 thread_status[vnMaxThread];
         }
 
         /// <summary>
@@ -395,13 +395,13 @@ namespace VncGuiApp
 
             vnStatus.libraryStatus = VN_DLL_GetLibraryStatus();
 
-            if (vnStatus.libraryStatus == 5)
+            if (vnStatus.libraryStatus == CONNECT_STATUS.CONNECTED)
             {
                 VN_DLL_GetStatus(ref vnStatus.vpathStatus);
 
                 // oldLibraryStatus is overwritten at the end of every poll, so the time and
-                // address are stamped only on the first poll that reads 5 after a different value,
-                // not on each poll that stays at 5.
+                // address are stamped only on the first poll that reads CONNECTED after a different
+                // value, not on each poll that stays CONNECTED.
                 if (vnStatus.libraryStatus != oldLibraryStatus)
                 {
                     // Connectコマンド発行時、Connecting -> Connectedへの変更を検知したら時刻を記録する
@@ -414,12 +414,12 @@ namespace VncGuiApp
 
             myStatusMutex.ReleaseMutex();
 
-            // This check runs after the mutex is released. A reported status of 0 while the
-            // adapter still reports "Up" is shown as 8, and the tunnel is closed unless
-            // setting_status is 1.
-            if (vnStatus.libraryStatus == 0 && GetVnNicStatus().CompareTo("Up") == 0)// Disconnect中
+            // This check runs after the mutex is released. A reported status of NONE while the
+            // adapter still reports "Up" is shown as DISCONNECT_ERROR, and the tunnel is closed
+            // unless setting_status is 1.
+            if (vnStatus.libraryStatus == CONNECT_STATUS.NONE && GetVnNicStatus().CompareTo("Up") == 0)// Disconnect中
             {
-                vnStatus.libraryStatus = 8;//StatusVNSConnecting;
+                vnStatus.libraryStatus = CONNECT_STATUS.DISCONNECT_ERROR;
                 //DisConnect中はチェックしない
                 if(vnStatus.vpathStatus.setting_status != 1)
                 {
@@ -428,7 +428,7 @@ namespace VncGuiApp
             }
 
             // カーネル内部から取得したエラーコードを読み替えする
-            if (vnStatus.libraryStatus == 6 || vnStatus.libraryStatus == 8 /* DisConnect中のエラーも通知する */)
+            if (vnStatus.libraryStatus == CONNECT_STATUS.ERROR || vnStatus.libraryStatus == CONNECT_STATUS.DISCONNECT_ERROR /* DisConnect中のエラーも通知する */)
             {
                 vnStatus.errCode = VN_DLL_GetLastError();
 
@@ -440,7 +440,7 @@ namespace VncGuiApp
                     // "網制御プレーンのコネクションが切断されました。トンネルを終了します(633)"
                     // であるが、ライブラリからはTAP/ネットワークに異常があったと判別するエラー コードが通知されることがある。
                     // その場合はエラー コードの値を強制的に置き換える。
-                    vnStatus.errCode = 633;
+                    vnStatus.errCode = (Int32)VncGuiApp.VncErrorCode.E_UPLANE_DISCONNECT_BY_VNS;
                 }
             }
 
@@ -684,7 +684,7 @@ namespace VncGuiApp
             {
                 // On failure the exception text is returned in place of a state, so it never
                 // equals "Up".
-                vnStatus.errCode = 310;
+                vnStatus.errCode = (Int32)VncGuiApp.VncErrorCode.E_GET_IF_INFO;
 
                 return error.ToString();
             }
