@@ -205,9 +205,9 @@ namespace VncGuiApp
 
         private static string GetBiosUuid()
         {
-            using (ManagementObject environment = Single("Win32_ComputerSystemProduct"))
+            using (ManagementObject product = Single("Win32_ComputerSystemProduct"))
             {
-                return (string) environment["UUID"];
+                return (string) product["UUID"];
             }
         }
 
@@ -289,19 +289,19 @@ namespace VncGuiApp
 
             // Walks root directory to logical disk, then to partition, then to physical drive,
             // each step feeding the next; a null anywhere gives a null serial.
-            using (var mo1 = SearchFor(
+            using (var logicalDisk = SearchFor(
                 "Win32_LogicalDiskRootDirectory", "PartComponent", "Name", systemDriveRoot,
                 "GroupComponent", StringComparison.OrdinalIgnoreCase))
-            using (var mo2 = SearchFor(
-                "Win32_LogicalDiskToPartition", "Dependent", "DeviceID", mo1,
+            using (var partition = SearchFor(
+                "Win32_LogicalDiskToPartition", "Dependent", "DeviceID", logicalDisk,
                 "Antecedent", StringComparison.OrdinalIgnoreCase))
-            using (var mo3 = SearchFor(
-                "Win32_DiskDriveToDiskPartition", "Dependent", "DeviceID", mo2,
+            using (var diskDrive = SearchFor(
+                "Win32_DiskDriveToDiskPartition", "Dependent", "DeviceID", partition,
                 "Antecedent", StringComparison.OrdinalIgnoreCase))
             {
-                if (mo3 != null)
+                if (diskDrive != null)
                 {
-                    return (string) mo3["SerialNumber"];
+                    return (string) diskDrive["SerialNumber"];
                 }
                 else
                 {

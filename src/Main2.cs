@@ -19,7 +19,7 @@ namespace VncGuiApp
         /// </summary>
         private const int view_interval = 1000;
         private const int view_interval_connecting = 200;
-        private const int showing_baloon_trip = 500;
+        private const int showing_balloon_tip = 500;
 
         /// <summary>
         /// The numeric error code is appended in parentheses after the message text, for example
@@ -924,7 +924,7 @@ namespace VncGuiApp
                 MainNotifyIcon.BalloonTipTitle = Properties.Resources.ProductName;
                 MainNotifyIcon.BalloonTipText = VncView.StatusNotConnected;
 
-                MainNotifyIcon.ShowBalloonTip(showing_baloon_trip);
+                MainNotifyIcon.ShowBalloonTip(showing_balloon_tip);
             }
             return 0;
         }
@@ -1033,7 +1033,7 @@ namespace VncGuiApp
                 MainNotifyIcon.BalloonTipTitle = Properties.Resources.ProductName;
                 MainNotifyIcon.BalloonTipText = VncView.StatusConnected;
 
-                MainNotifyIcon.ShowBalloonTip(showing_baloon_trip);
+                MainNotifyIcon.ShowBalloonTip(showing_balloon_tip);
 
                 MainViewTimer.Interval = view_interval;
 

@@ -463,8 +463,8 @@ namespace VncGuiApp
                 }
             }
 
-            // 観察レーン用アプリケーションの設定(IDやパスワード、VN情報、TAPデバイスの設定名称等の伝達)を行う
-            ret = SetUpUMlane();
+            // Mプレーン用アプリケーションの設定(IDやパスワード、VN情報、TAPデバイスの設定名称等の伝達)を行う
+            ret = SetUpMPlane();
 
             if ((ret = ConnectUPlane()) != 0)
             {
@@ -526,7 +526,7 @@ namespace VncGuiApp
             return ret;
         }
 
-        public Int32 SetUpUMlane()
+        public Int32 SetUpMPlane()
         {
             Int32 ret = 0;
 
