@@ -499,7 +499,7 @@ namespace VncGuiApp
 
         private void Main2_Load(object sender, EventArgs e)
         {
-            // ④	既にエラーが設定されていたら、エラーを表示して終了する
+            // 既にエラーが設定されていたら、エラーを表示して終了する
             if (myApp.vncStatus.appStatus == VncStatus.AppStatus.QUIT)
             {
                 // A QUIT status already present at load means startup failed. The error is shown
@@ -511,7 +511,7 @@ namespace VncGuiApp
                 return;
             }
 
-            // ⑤	画面更新タイマーを起動する。
+            // 画面更新タイマーを起動する。
             MainViewTimer.Enabled = true;
             MainViewTimer.Start();
 
